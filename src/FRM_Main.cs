@@ -436,7 +436,7 @@ namespace ITF_7200Tool
 						}
 					}
 				}
-				else if(NowSendCmd=="?\r")
+				else if(NowSendCmd=="?\r"||NowSendCmd=="VER?\r")
 				{
 					if(btCmd[0]!=0x3F)
 					{
@@ -446,6 +446,16 @@ namespace ITF_7200Tool
 						if(NowBtn==BTN_Set_Rcv)
 						{
 							NowSendCmd="VER\r";
+							SendCommand(CreateCommand(NowSendCmd));
+						}
+						else if(NowBtn==BTN_Usr_Rcv)
+						{
+							NowSendCmd="USRREQ\r";
+							SendCommand(CreateCommand(NowSendCmd));
+						}
+						else if(NowBtn==BTN_PJ_Rcv)
+						{
+							NowSendCmd="MKRREQ"+(PJNum+1).ToString()+"\r";
 							SendCommand(CreateCommand(NowSendCmd));
 						}
 					}
@@ -730,7 +740,7 @@ namespace ITF_7200Tool
                     //ユーザー設定取得
                     else if (NowBtn == BTN_Usr_Rcv)
                     {
-						// User settings are read by starting from "?", not USRREQ.
+						// User settings are read by starting from "?", which then sends USRREQ.
 						NowSendCmd="?\r";
 						SendCommand(CreateCommand(NowSendCmd));
 					}

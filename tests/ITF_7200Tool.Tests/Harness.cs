@@ -1,0 +1,154 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ITF_7200Tool;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Runs FRM_Main on its own UI thread and lets a test press its buttons, answer its message boxes
+// (Mono's MessageBoxForm, found in Application.OpenForms) and fill in its file dialogs.
+sealed class Tool : IDisposable
+{
+	const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+	public FRM_Main Main;
+	readonly Thread ui;
+
+	public Tool(int nToolType = 0)
+	{
+		var ready = new ManualResetEvent(false);
+		ui = new Thread(() => { Main = new FRM_Main { nToolType = nToolType }; Main.Load += (s, e) => ready.Set(); Application.Run(Main); });
+		ui.Start();
+		Assert.True(ready.WaitOne(20000), "window did not open");
+	}
+
+	public static object Field(object o, string name)
+	{
+		for (Type t = o.GetType(); ; t = t.BaseType)
+		{
+			FieldInfo fi = t.GetField(name, Any);
+			if (fi != null) return fi.GetValue(o);
+		}
+	}
+
+	public T Get<T>(string name) { return (T)Field(Main, name); }
+
+	public void Set(string name, object value) { Ui(() => typeof(FRM_Main).GetField(name, Any).SetValue(Main, value)); }
+
+	public T Ui<T>(Func<T> f) { return (T)Main.Invoke(f); }
+
+	public void Ui(Action a) { Main.Invoke(a); }
+
+	public object Call(string method, params object[] args)
+	{
+		try
+		{
+			return Ui(() => typeof(FRM_Main).GetMethod(method, Any).Invoke(Main, args));
+		}
+		catch (TargetInvocationException e)
+		{
+			throw e.InnerException;
+		}
+	}
+
+	public string Text(string control) { return Ui(() => Get<Control>(control).Text); }
+
+	// Shows the button's page and presses it without waiting: a modal box may open from it.
+	public void Click(string button)
+	{
+		Main.BeginInvoke((Action)(() =>
+		{
+			Button btn = Get<Button>(button);
+			if (btn.Parent is TabPage) Get<TabControl>("TAB_Main").SelectedTab = (TabPage)btn.Parent;
+			btn.PerformClick();
+		}));
+	}
+
+	// The user picks an entry in a combo box (SelectionChangeCommitted is what a pick raises).
+	public void Pick(ComboBox cmb, int index)
+	{
+		Ui(() =>
+		{
+			cmb.SelectedIndex = index;
+			typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", Any).Invoke(cmb, new object[] { EventArgs.Empty });
+		});
+	}
+
+	public static Form WaitForm(Func<Form, bool> match, int ms = 15000)
+	{
+		for (var sw = Stopwatch.StartNew(); sw.ElapsedMilliseconds < ms; Thread.Sleep(50))
+		{
+			Form f = Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(match);
+			if (f != null && f.Visible) return f;
+		}
+		throw new TimeoutException("no such window");
+	}
+
+	// Waits for the next message box, answers it and returns its text.
+	public string Box(DialogResult answer = DialogResult.OK)
+	{
+		Form box = WaitForm(f => f.GetType().Name == "MessageBoxForm");
+		string text = (string)Field(box, "msgbox_text");
+		Thread.Sleep(100);
+		box.Invoke((Action)(() => box.DialogResult = answer));
+		for (int i = 0; i < 100 && Application.OpenForms.Cast<Form>().Contains(box); i++) Thread.Sleep(20);
+		return text;
+	}
+
+	// Fills in the open or save dialog held in the named field with a path and accepts it.
+	public void FileDialog(string dialog, string path)
+	{
+		FileDialog dlg = Get<FileDialog>(dialog);
+		Form form = (Form)Field(dlg, "form");
+		for (int i = 0; i < 300 && !form.Visible; i++) Thread.Sleep(50);
+		Thread.Sleep(300);
+		form.Invoke((Action)(() =>
+		{
+			((ComboBox)Field(dlg, "fileNameComboBox")).Text = path;
+			((Button)Field(dlg, "openSaveButton")).PerformClick();
+		}));
+	}
+
+	public void Dispose()
+	{
+		Ui(() => Main.Close());
+		ui.Join(10000);
+	}
+}
+
+// The unit's stand-in (stubs/UnitStub) as a separate process on free loopback ports.
+sealed class Unit : IDisposable
+{
+	public readonly int TcpPort = FreePort(), UdpPort = FreePort();
+	readonly Process proc;
+
+	public Unit(string power, string extra = "")
+	{
+		string exe = Path.Combine(Path.GetDirectoryName(typeof(Unit).Assembly.Location), "UnitStub.exe");
+		proc = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" --tcp {TcpPort} --udp {UdpPort} --power {power} {extra}")
+			{ UseShellExecute = false, RedirectStandardOutput = true });
+		Assert.Equal("ready", proc.StandardOutput.ReadLine());
+		new Thread(() => proc.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
+	}
+
+	public static int FreePort()
+	{
+		var l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		int port = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		return port;
+	}
+
+	public void Dispose()
+	{
+		if (!proc.HasExited) proc.Kill();
+		proc.WaitForExit();
+	}
+}
