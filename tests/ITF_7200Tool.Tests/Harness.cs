@@ -115,6 +115,40 @@ sealed class Tool : IDisposable
 		}));
 	}
 
+	// Sets the link in the 通信設定 dialog as a user does (type: 0 RS-232C, 1 UDP, 2 TCP, 3 TCP waiting).
+	public void Connect(int type, string sendPort, string receivePort)
+	{
+		FRM_Cnt cnt = Get<FRM_Cnt>("FM_Cnt");
+		Click("BTN_Connect");
+		for (int i = 0; i < 200 && !cnt.Visible; i++) Thread.Sleep(50);
+		cnt.Invoke((Action)(() =>
+		{
+			new[] { cnt.RDB_232C, cnt.RDB_UDP, cnt.RDB_TCPIP, cnt.RDB_TCPIP }[type].Checked = true;
+			cnt.CMB_TcpType.SelectedIndex = type == 3 ? 1 : 0;
+			cnt.TXT_IPAdress.Text = "127.0.0.1";
+			cnt.TXT_SendPort.Text = sendPort;
+			cnt.TXT_RecivePort.Text = receivePort;
+			cnt.BTN_OK.PerformClick();
+		}));
+		for (int i = 0; i < 200 && cnt.Visible; i++) Thread.Sleep(50);
+	}
+
+	// Presses a button that sends at once and waits until its exchange has closed the link.
+	public void Send(string button, Unit unit, string command)
+	{
+		Click(button);
+		unit.Saw("<< " + command);
+		for (int i = 0; i < 200 && Ui(() => Get<bool>("bConnected")); i++) Thread.Sleep(50);
+	}
+
+	// Presses a button that asks first, confirms, and returns the text of the box that ends the exchange.
+	public string Exchange(string button)
+	{
+		Click(button);
+		Assert.EndsWith("よろしいですか？", Box());
+		return Box();
+	}
+
 	public void Dispose()
 	{
 		Ui(() => Main.Close());
@@ -130,11 +164,20 @@ sealed class Unit : IDisposable
 
 	public Unit(string power, string extra = "")
 	{
-		string exe = Path.Combine(Path.GetDirectoryName(typeof(Unit).Assembly.Location), "UnitStub.exe");
+		string exe = Path.Combine(Path.GetDirectoryName(new Uri(typeof(Unit).Assembly.CodeBase).LocalPath), "UnitStub.exe");
 		proc = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" --tcp {TcpPort} --udp {UdpPort} --power {power} {extra}")
 			{ UseShellExecute = false, RedirectStandardOutput = true });
 		Assert.Equal("ready", proc.StandardOutput.ReadLine());
-		new Thread(() => proc.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
+		new Thread(() => { string line; while ((line = proc.StandardOutput.ReadLine()) != null) lock (log) log.AppendLine(line); }) { IsBackground = true }.Start();
+	}
+
+	readonly System.Text.StringBuilder log = new System.Text.StringBuilder();
+
+	// Waits until the stand-in has logged this line ("<< command" or ">> reply").
+	public void Saw(string line)
+	{
+		for (int i = 0; i < 200; i++, Thread.Sleep(50)) lock (log) if (log.ToString().Contains(line + Environment.NewLine)) return;
+		lock (log) Assert.Contains(line, log.ToString());
 	}
 
 	public static int FreePort()
