@@ -78,6 +78,11 @@ namespace ITF_7200Tool
 			Bind(CMB_Auto_input_size, v => EncDec_Data.btAuto_input_size_adjust = v);
 			Bind(CMB_S_NO, v => EncDec_Data.btS_NO_adjust = v);
 			CMB_PjNum.SelectionChangeCommitted += CMB_PjNum_SelectionChangeCommitted;
+			//"No Data"だけの一覧も"No Data"を表示する
+			foreach (ComboBox cmb in new ComboBox[] { CMB_resolution, CMB_scaler, CMB_HDMI_edid_write, CMB_VGA_edid_write })
+			{
+				cmb.SelectedIndex = 0;
+			}
 
 			for (PJNum = 2; PJNum >= 0; PJNum--)
 			{

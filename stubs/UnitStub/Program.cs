@@ -36,7 +36,7 @@ namespace UnitStub
 		static int tracking, screenPosition, hshift, phase;
 		static readonly Dictionary<string, string> blocks = new Dictionary<string, string>
 		{
-			{ "USR", new string('0', 90) },
+			{ "USR", new string('0', 84) },
 			{ "SET", new string('0', 52) },
 			{ "FPGA", new string('0', 20) },
 			{ "MKR1", new string('0', 278) },

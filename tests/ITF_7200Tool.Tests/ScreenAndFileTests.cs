@@ -19,6 +19,7 @@ public class ScreenAndFileTests
 			Assert.Equal("No Data", tool.Text("BTN_scaler_on"));
 			Assert.Equal("No Data", tool.Ui(() => tool.Get<ComboBox>("CMB_HDMIresolution").SelectedItem));
 			Assert.Equal("No Data", tool.Ui(() => tool.Get<ComboBox>("CMB_EDID_GetTime").SelectedItem));
+			Assert.Equal("No Data", tool.Ui(() => tool.Get<ComboBox>("CMB_scaler").SelectedItem));
 			Assert.Equal("スタンバイ", tool.Text("BTN_Standby"));
 		}
 	}
