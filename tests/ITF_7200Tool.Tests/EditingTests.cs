@@ -1,4 +1,3 @@
-using System.Threading;
 using System.Windows.Forms;
 using ITF_7200Tool;
 using Xunit;
@@ -62,11 +61,11 @@ public class EditingTests
 
 			var pjon = tool.Get<FRM_PJOn>("FM_PJOn");
 			tool.Click("BTN_PJOn");
-			for (int i = 0; i < 100 && !pjon.Visible; i++) Thread.Sleep(50);
+			Tool.Shown(pjon);
 			pjon.Invoke((System.Action)(() => { pjon.TXT_OnAC1_Ofset.Text = "17"; pjon.Close(); }));
 			var cmd = tool.Get<FRM_Cmd>("FM_Cmd");
 			tool.Click("BTN_Cmd");
-			for (int i = 0; i < 100 && !cmd.Visible; i++) Thread.Sleep(50);
+			Tool.Shown(cmd);
 			cmd.Invoke((System.Action)(() => { cmd.TXT_MuteOnBinary.Text = "02 4D 03"; cmd.Close(); }));
 			tool.Call("FileDataSet_PJ");
 			Assert.Equal(17, pj.btOnAC1_Ofset);

@@ -18,13 +18,26 @@ sealed class Tool : IDisposable
 {
 	const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 	public FRM_Main Main;
-	readonly Thread ui;
+	// One UI thread for the whole run: Mono's X11 driver mixes up windows of several UI threads.
+	static readonly Control uiThread = StartUiThread();
+
+	static Control StartUiThread()
+	{
+		Control marshal = null;
+		var ready = new ManualResetEvent(false);
+		new Thread(() => { marshal = new Control(); marshal.CreateControl(); ready.Set(); Application.Run(); }) { IsBackground = true }.Start();
+		ready.WaitOne();
+		return marshal;
+	}
 
 	public Tool(int nToolType = 0)
 	{
+		// Fonts left by the previous window are finalized now, not while this one draws
+		// (libgdiplus may crash when a font is freed on the finalizer thread during drawing).
+		GC.Collect();
+		GC.WaitForPendingFinalizers();
 		var ready = new ManualResetEvent(false);
-		ui = new Thread(() => { Main = new FRM_Main { nToolType = nToolType }; Main.Load += (s, e) => ready.Set(); Application.Run(Main); });
-		ui.Start();
+		uiThread.Invoke((Action)(() => { Main = new FRM_Main { nToolType = nToolType }; Main.Shown += (s, e) => ready.Set(); Main.Show(); }));
 		Assert.True(ready.WaitOne(20000), "window did not open");
 	}
 
@@ -106,8 +119,7 @@ sealed class Tool : IDisposable
 	{
 		FileDialog dlg = Get<FileDialog>(dialog);
 		Form form = (Form)Field(dlg, "form");
-		for (int i = 0; i < 300 && !form.Visible; i++) Thread.Sleep(50);
-		Thread.Sleep(300);
+		Shown(form);
 		form.Invoke((Action)(() =>
 		{
 			((ComboBox)Field(dlg, "fileNameComboBox")).Text = path;
@@ -115,12 +127,19 @@ sealed class Tool : IDisposable
 		}));
 	}
 
+	// Waits until a dialog is up (Mono's TextBox fails if its window hides while still showing).
+	public static void Shown(Form form)
+	{
+		for (int i = 0; i < 200 && !form.Visible; i++) Thread.Sleep(50);
+		Thread.Sleep(300);
+	}
+
 	// Sets the link in the 通信設定 dialog as a user does (type: 0 RS-232C, 1 UDP, 2 TCP, 3 TCP waiting).
 	public void Connect(int type, string sendPort, string receivePort)
 	{
 		FRM_Cnt cnt = Get<FRM_Cnt>("FM_Cnt");
 		Click("BTN_Connect");
-		for (int i = 0; i < 200 && !cnt.Visible; i++) Thread.Sleep(50);
+		Shown(cnt);
 		cnt.Invoke((Action)(() =>
 		{
 			new[] { cnt.RDB_232C, cnt.RDB_UDP, cnt.RDB_TCPIP, cnt.RDB_TCPIP }[type].Checked = true;
@@ -152,7 +171,6 @@ sealed class Tool : IDisposable
 	public void Dispose()
 	{
 		Ui(() => Main.Close());
-		ui.Join(10000);
 	}
 }
 

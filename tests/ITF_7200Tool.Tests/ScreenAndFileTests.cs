@@ -50,9 +50,10 @@ public class ScreenAndFileTests
 			Assert.DoesNotContain("No Data", tool.Ui(() => tool.Get<ComboBox>("CMB_HDMIresolution").Items.Cast<string>().ToArray()));
 			Assert.Equal(Path.GetFileName(path), tool.Text("LBL_Set_File_Name"));
 
-			File.WriteAllText(path, "ITF-7300\n1\n");
+			string bad = TempFile(".usr");
+			File.WriteAllText(bad, "ITF-7300\n1\n");
 			tool.Click("BTN_File_Slt");
-			tool.FileDialog("OFD_File_Slt", path);
+			tool.FileDialog("OFD_File_Slt", bad);
 			Assert.Equal("設定ファイル読込みに失敗しました。ファイルを確認してください。", tool.Box());
 		}
 		File.Delete(path);
@@ -94,9 +95,10 @@ public class ScreenAndFileTests
 
 			// A file that stops before the optional maker code, monitor code and on/off checks
 			// loads with those back at their initial values.
-			File.WriteAllLines(path, File.ReadAllLines(path).Take(File.ReadAllLines(path).Length - 50), Encoding.Default);
+			string shortFile = TempFile(".isw");
+			File.WriteAllLines(shortFile, File.ReadAllLines(path).Take(File.ReadAllLines(path).Length - 50), Encoding.Default);
 			tool.Click("BTN_PJ_File_Slt");
-			tool.FileDialog("OFD_File_Slt", path);
+			tool.FileDialog("OFD_File_Slt", shortFile);
 			Assert.Equal("OUT1の設定ファイル読込みに成功しました。", tool.Box());
 			Assert.Equal("00", tool.Text("TXT_CheckCode"));
 			Assert.Equal("00", tool.Ui(() => pjon.TXT_OffAC4_Data.Text));
@@ -110,11 +112,8 @@ public class ScreenAndFileTests
 	{
 		tool.Set("NowBtn", tool.Get<Button>(button));
 		tool.Set("NowSendCmd", cmd);
-		var t = new System.Threading.Thread(() => tool.Main.GetType().GetMethod("AnalyzCommand", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-			.Invoke(tool.Main, new object[] { Encoding.ASCII.GetBytes(block) }));
-		t.Start();
+		tool.Main.BeginInvoke((System.Action)(() => tool.Call("AnalyzCommand", Encoding.ASCII.GetBytes(block))));
 		tool.Box();
-		t.Join();
 	}
 
 	[Fact]
