@@ -40,8 +40,9 @@ namespace ITF_7200Tool
 			TXT_MuteOnBinary = FRM_Main.Put(this, "コマンド", new TextBox());
 			TXT_MuteOffLen = FRM_Main.Put(this, "ミュートOFF 長さ", new TextBox());
 			TXT_MuteOffBinary = FRM_Main.Put(this, "コマンド", new TextBox());
+			CancelButton = FRM_Main.Put(this, "", new Button { Text = "閉じる", DialogResult = DialogResult.OK });
 			Text = "制御コマンド";
-			ClientSize = new Size(690, 340);
+			ClientSize = new Size(690, 370);
 		}
 	}
 }

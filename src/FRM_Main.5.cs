@@ -312,6 +312,8 @@ namespace ITF_7200Tool
 		}
 
 		// 受信したバイトを溜め、CRまでを1つの応答としてAnalyzCommandへ渡す（受信スレッドで実行）
+		// AnalyzCommandは画面のスレッドで動かす。Mono上では別スレッドのメッセージボックスが
+		// メイン画面の描画と競合して落ちるため（this.Invoke(DelSet)はそのまま動く）
 		private void ReceiveBytes(byte[] bt, int nLen)
 		{
 			for (int i = 0; i < nLen && bConnected; i++)
@@ -321,7 +323,7 @@ namespace ITF_7200Tool
 				{
 					byte[] btCmd = RcvBuf.ToArray();
 					RcvBuf.Clear();
-					AnalyzCommand(btCmd);
+					BeginInvoke(new Action<byte[]>(AnalyzCommand), btCmd);
 				}
 			}
 		}

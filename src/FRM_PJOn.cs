@@ -62,8 +62,9 @@ namespace ITF_7200Tool
 			TXT_OffAC4_Ofset = FRM_Main.Put(this, "OFF応答4 位置", new TextBox());
 			TXT_OffAC4_And = FRM_Main.Put(this, "OFF応答4 マスク(16進)", new TextBox());
 			TXT_OffAC4_Data = FRM_Main.Put(this, "OFF応答4 データ(16進)", new TextBox());
+			CancelButton = FRM_Main.Put(this, "", new Button { Text = "閉じる", DialogResult = DialogResult.OK });
 			Text = "ON/OFF確認";
-			ClientSize = new Size(690, 670);
+			ClientSize = new Size(690, 700);
 			AutoScroll = true;
 		}
 	}

@@ -170,7 +170,11 @@ sealed class Tool : IDisposable
 
 	public void Dispose()
 	{
-		Ui(() => Main.Close());
+		Ui(() =>
+		{
+			foreach (string name in new[] { "FM_Cnt", "FM_Cmd", "FM_PJOn", "OFD_File_Slt", "SFD_File_Save" }) Get<IDisposable>(name).Dispose();
+			Main.Close();
+		});
 	}
 }
 
