@@ -188,8 +188,7 @@ namespace ITF_7200Tool
                 {
                     // The order matters here. PJCmdListToCMB loads the command list into the combo
                     // boxes before UserDataSet sets SelectedIndex on them. An index beyond the
-                    // item count throws, and the catch below swallows it, so the remaining fields
-                    // stay unchanged.
+                    // item count leaves that list with no selection.
                     PJDataSet();
                     //連携でのコマンドリストをコンボボックスへ反映
                     PJCmdListToCMB();
@@ -250,9 +249,8 @@ namespace ITF_7200Tool
                     BTN_Power_link.Text = "連動する";
                 }
                 // SelectedIndex is set before the colour. A btOff larger than the last item index
-                // throws, and the catch skips every setting after this one, including
-                // MenteDataSet.
-                CMB_Off.SelectedIndex = US_Data.btOff;
+                // leaves the list with no selection.
+                CMB_Off.SelectedIndex = US_Data.btOff < CMB_Off.Items.Count ? US_Data.btOff : -1;
                 // For the combo boxes, only index 0 is green. Every other index is pink.
                 if (US_Data.btOff == 0)
                 {
@@ -308,7 +306,7 @@ namespace ITF_7200Tool
                     {
                         CMB_PjCmd_Ary_Out1[i].BackColor = Color.FromArgb(255, 192, 192);
                     }
-                    CMB_PjCmd_Ary_Out1[i].SelectedIndex = US_Data.btPj_cmd[i];
+                    CMB_PjCmd_Ary_Out1[i].SelectedIndex = US_Data.btPj_cmd[i] < CMB_PjCmd_Ary_Out1[i].Items.Count ? US_Data.btPj_cmd[i] : -1;
                 }
                 if (US_Data.btInchg_link == 0)
                 {
@@ -364,7 +362,7 @@ namespace ITF_7200Tool
                     BTN_Last_mem.Text = "指定CH";
                     CMB_Ini_ch.Visible = true;
                 }
-                CMB_Ini_ch.SelectedIndex = US_Data.btIni_ch;
+                CMB_Ini_ch.SelectedIndex = US_Data.btIni_ch < CMB_Ini_ch.Items.Count ? US_Data.btIni_ch : -1;
                 if (US_Data.btIni_ch == 0)
                 {
                     CMB_Ini_ch.BackColor = Color.FromArgb(192, 255, 192);
@@ -525,9 +523,9 @@ namespace ITF_7200Tool
                     {
                         CMB_PjCmd_Ary_Out2[i].BackColor = Color.FromArgb(255, 192, 192);
                     }
-                    // The same rule applies as for OUT1: value 6 is green. The value must also be
-                    // a valid item index, or the assignment throws.
-                    CMB_PjCmd_Ary_Out2[i].SelectedIndex = MT_Data.btPj_cmd[0, i];
+                    // The same rule applies as for OUT1: value 6 is green. A value that is not an
+                    // item index leaves the list with no selection.
+                    CMB_PjCmd_Ary_Out2[i].SelectedIndex = MT_Data.btPj_cmd[0, i] < CMB_PjCmd_Ary_Out2[i].Items.Count ? MT_Data.btPj_cmd[0, i] : -1;
                 }
                 for (int i = 0; i < CMB_PjCmd_Ary_Out3.Length; i++)
                 {
@@ -539,12 +537,12 @@ namespace ITF_7200Tool
                     {
                         CMB_PjCmd_Ary_Out3[i].BackColor = Color.FromArgb(255, 192, 192);
                     }
-                    CMB_PjCmd_Ary_Out3[i].SelectedIndex = MT_Data.btPj_cmd[1, i];
+                    CMB_PjCmd_Ary_Out3[i].SelectedIndex = MT_Data.btPj_cmd[1, i] < CMB_PjCmd_Ary_Out3[i].Items.Count ? MT_Data.btPj_cmd[1, i] : -1;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                throw e;
+                throw;
             }
         }
     }

@@ -110,6 +110,11 @@ namespace ITF_7200Tool
 
 		private void BTN_Send_Click(object sender, EventArgs e)
 		{
+			//通信中のクリックは無視する（NowBtnは通信中の応答の解析に使う）
+			if (bConnected)
+			{
+				return;
+			}
 			NowBtn = (Button)sender;
 			Data_Send();
 		}
@@ -159,15 +164,15 @@ namespace ITF_7200Tool
 			{
 				LBL_VGA_Select.Text = EncDec_Data.btVGA_Select.ToString();
 				LBL_Resolution.Text = EncDec_Data.sGetResolution;
-				CMB_Out_size.SelectedIndex = EncDec_Data.btOut_size_adjust;
-				CMB_Out_format.SelectedIndex = EncDec_Data.btOut_format_adjust;
-				CMB_Slt_Input.SelectedIndex = EncDec_Data.btSlt_Input_adjust;
-				CMB_Scl_out.SelectedIndex = EncDec_Data.btScl_out_adjust;
-				CMB_Scl_size.SelectedIndex = EncDec_Data.btScl_size_adjust;
-				CMB_Scling.SelectedIndex = EncDec_Data.btScling_adjust;
-				CMB_Scl_aspct.SelectedIndex = EncDec_Data.btScl_aspct_adjust;
-				CMB_Auto_input_size.SelectedIndex = EncDec_Data.btAuto_input_size_adjust;
-				CMB_S_NO.SelectedIndex = EncDec_Data.btS_NO_adjust;
+				CMB_Out_size.SelectedIndex = EncDec_Data.btOut_size_adjust < CMB_Out_size.Items.Count ? EncDec_Data.btOut_size_adjust : -1;
+				CMB_Out_format.SelectedIndex = EncDec_Data.btOut_format_adjust < CMB_Out_format.Items.Count ? EncDec_Data.btOut_format_adjust : -1;
+				CMB_Slt_Input.SelectedIndex = EncDec_Data.btSlt_Input_adjust < CMB_Slt_Input.Items.Count ? EncDec_Data.btSlt_Input_adjust : -1;
+				CMB_Scl_out.SelectedIndex = EncDec_Data.btScl_out_adjust < CMB_Scl_out.Items.Count ? EncDec_Data.btScl_out_adjust : -1;
+				CMB_Scl_size.SelectedIndex = EncDec_Data.btScl_size_adjust < CMB_Scl_size.Items.Count ? EncDec_Data.btScl_size_adjust : -1;
+				CMB_Scling.SelectedIndex = EncDec_Data.btScling_adjust < CMB_Scling.Items.Count ? EncDec_Data.btScling_adjust : -1;
+				CMB_Scl_aspct.SelectedIndex = EncDec_Data.btScl_aspct_adjust < CMB_Scl_aspct.Items.Count ? EncDec_Data.btScl_aspct_adjust : -1;
+				CMB_Auto_input_size.SelectedIndex = EncDec_Data.btAuto_input_size_adjust < CMB_Auto_input_size.Items.Count ? EncDec_Data.btAuto_input_size_adjust : -1;
+				CMB_S_NO.SelectedIndex = EncDec_Data.btS_NO_adjust < CMB_S_NO.Items.Count ? EncDec_Data.btS_NO_adjust : -1;
 			}
 			catch (Exception)
 			{

@@ -709,13 +709,13 @@ namespace ITF_7200Tool
 					}
 				}
 				else{}
-				// Cleared so that a reply arriving before a new command is set matches no branch
-				// in AnalyzCommand.
-				NowSendCmd = "";
 				// Nothing is sent while a previous exchange still holds the connection. The click
 				// is ignored.
 				if(bConnected == false)
 				{
+					// Cleared so that a reply arriving before a new command is set matches no branch
+					// in AnalyzCommand.
+					NowSendCmd = "";
 					// Started before connecting, so a unit that never answers is caught by the
 					// timer. AnalyzCommand turns it off when the exchange finishes.
 					TMR_ConnectError.Enabled = true;
