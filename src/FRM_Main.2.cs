@@ -250,7 +250,7 @@ namespace ITF_7200Tool
                 }
                 // SelectedIndex is set before the colour. A btOff larger than the last item index
                 // leaves the list with no selection.
-                CMB_Off.SelectedIndex = US_Data.btOff < CMB_Off.Items.Count ? US_Data.btOff : -1;
+                SelectIndex(CMB_Off, US_Data.btOff);
                 // For the combo boxes, only index 0 is green. Every other index is pink.
                 if (US_Data.btOff == 0)
                 {
@@ -306,7 +306,7 @@ namespace ITF_7200Tool
                     {
                         CMB_PjCmd_Ary_Out1[i].BackColor = Color.FromArgb(255, 192, 192);
                     }
-                    CMB_PjCmd_Ary_Out1[i].SelectedIndex = US_Data.btPj_cmd[i] < CMB_PjCmd_Ary_Out1[i].Items.Count ? US_Data.btPj_cmd[i] : -1;
+                    SelectIndex(CMB_PjCmd_Ary_Out1[i], US_Data.btPj_cmd[i]);
                 }
                 if (US_Data.btInchg_link == 0)
                 {
@@ -362,7 +362,7 @@ namespace ITF_7200Tool
                     BTN_Last_mem.Text = "指定CH";
                     CMB_Ini_ch.Visible = true;
                 }
-                CMB_Ini_ch.SelectedIndex = US_Data.btIni_ch < CMB_Ini_ch.Items.Count ? US_Data.btIni_ch : -1;
+                SelectIndex(CMB_Ini_ch, US_Data.btIni_ch);
                 if (US_Data.btIni_ch == 0)
                 {
                     CMB_Ini_ch.BackColor = Color.FromArgb(192, 255, 192);
@@ -525,7 +525,7 @@ namespace ITF_7200Tool
                     }
                     // The same rule applies as for OUT1: value 6 is green. A value that is not an
                     // item index leaves the list with no selection.
-                    CMB_PjCmd_Ary_Out2[i].SelectedIndex = MT_Data.btPj_cmd[0, i] < CMB_PjCmd_Ary_Out2[i].Items.Count ? MT_Data.btPj_cmd[0, i] : -1;
+                    SelectIndex(CMB_PjCmd_Ary_Out2[i], MT_Data.btPj_cmd[0, i]);
                 }
                 for (int i = 0; i < CMB_PjCmd_Ary_Out3.Length; i++)
                 {
@@ -537,7 +537,7 @@ namespace ITF_7200Tool
                     {
                         CMB_PjCmd_Ary_Out3[i].BackColor = Color.FromArgb(255, 192, 192);
                     }
-                    CMB_PjCmd_Ary_Out3[i].SelectedIndex = MT_Data.btPj_cmd[1, i] < CMB_PjCmd_Ary_Out3[i].Items.Count ? MT_Data.btPj_cmd[1, i] : -1;
+                    SelectIndex(CMB_PjCmd_Ary_Out3[i], MT_Data.btPj_cmd[1, i]);
                 }
             }
             catch (Exception)

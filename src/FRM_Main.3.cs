@@ -54,7 +54,7 @@ namespace ITF_7200Tool
 					BTN_scaler_asp.Text = "No Data";
 				}
 				//HDMI出力解像度
-				CMB_HDMIresolution.SelectedIndex = Set_Data.btHDMI_resolution < CMB_HDMIresolution.Items.Count ? (int) Set_Data.btHDMI_resolution : -1;
+				SelectIndex(CMB_HDMIresolution, Set_Data.btHDMI_resolution);
 				// Only 1 is green. Values from 32 upward are yellow, and everything else,
 				// including 0, is pink.
 				if (Set_Data.btHDMI_resolution == 1)
@@ -102,7 +102,7 @@ namespace ITF_7200Tool
 					BTN_HDCP_select.Text = "No Data";
 				}
 				//SMPTE KIND選択
-				CMB_SMPTE_mode.SelectedIndex = Set_Data.btSMPTE_mode < CMB_SMPTE_mode.Items.Count ? (int) Set_Data.btSMPTE_mode : -1;
+				SelectIndex(CMB_SMPTE_mode, Set_Data.btSMPTE_mode);
 				// Only 0 is green. Values from 6 upward are yellow.
 				if (Set_Data.btSMPTE_mode == 0)
 				{
@@ -133,7 +133,7 @@ namespace ITF_7200Tool
 					BTN_HDCP_musk.Text = "No Data";
 				}
 				//HDCP認証中OFF時間
-				CMB_HDMI_CutTime.SelectedIndex = Set_Data.btHDMI_Cut < CMB_HDMI_CutTime.Items.Count ? (int) Set_Data.btHDMI_Cut : -1;
+				SelectIndex(CMB_HDMI_CutTime, Set_Data.btHDMI_Cut);
 				// Only 0 is green. Values from 5 upward are yellow.
 				if (Set_Data.btHDMI_Cut == 0)
 				{
@@ -193,7 +193,7 @@ namespace ITF_7200Tool
 				}
 				else if (Set_Data.btEDID_GetTime == 6)
 				{
-					CMB_EDID_GetTime.SelectedIndex = 6 < CMB_EDID_GetTime.Items.Count ? 6 : -1;
+					SelectIndex(CMB_EDID_GetTime, 6);
 				}
 				// Value 1 (list index 0) is the green one. Value 6 and above are yellow: 6 is the
 				// "No Data" entry, which is taken out of the list once real values arrive.
@@ -241,7 +241,7 @@ namespace ITF_7200Tool
 					CMB_Off_wait.Enabled = true;
 				}
 				//入力端子連動検出待機
-				CMB_Off_wait.SelectedIndex = Set_Data.btOff_wait < CMB_Off_wait.Items.Count ? (int) Set_Data.btOff_wait : -1;
+				SelectIndex(CMB_Off_wait, Set_Data.btOff_wait);
 				// Only 0 is green. Values from 5 upward are yellow.
 				if (Set_Data.btOff_wait == 0)
 				{

@@ -101,6 +101,12 @@ namespace ITF_7200Tool
 			cmb.SelectionChangeCommitted += (s, e) => set((byte)cmb.SelectedIndex);
 		}
 
+		// 値の位置を選ぶ。一覧にない値は選択なしにする
+		private static void SelectIndex(ComboBox cmb, int index)
+		{
+			cmb.SelectedIndex = index < cmb.Items.Count ? index : -1;
+		}
+
 		// 設定値を次の値（0～n-1の順、範囲外は0）にして表示し直す
 		private static void Step(ref byte bt, int n, MethodInvoker show)
 		{
@@ -164,15 +170,15 @@ namespace ITF_7200Tool
 			{
 				LBL_VGA_Select.Text = EncDec_Data.btVGA_Select.ToString();
 				LBL_Resolution.Text = EncDec_Data.sGetResolution;
-				CMB_Out_size.SelectedIndex = EncDec_Data.btOut_size_adjust < CMB_Out_size.Items.Count ? EncDec_Data.btOut_size_adjust : -1;
-				CMB_Out_format.SelectedIndex = EncDec_Data.btOut_format_adjust < CMB_Out_format.Items.Count ? EncDec_Data.btOut_format_adjust : -1;
-				CMB_Slt_Input.SelectedIndex = EncDec_Data.btSlt_Input_adjust < CMB_Slt_Input.Items.Count ? EncDec_Data.btSlt_Input_adjust : -1;
-				CMB_Scl_out.SelectedIndex = EncDec_Data.btScl_out_adjust < CMB_Scl_out.Items.Count ? EncDec_Data.btScl_out_adjust : -1;
-				CMB_Scl_size.SelectedIndex = EncDec_Data.btScl_size_adjust < CMB_Scl_size.Items.Count ? EncDec_Data.btScl_size_adjust : -1;
-				CMB_Scling.SelectedIndex = EncDec_Data.btScling_adjust < CMB_Scling.Items.Count ? EncDec_Data.btScling_adjust : -1;
-				CMB_Scl_aspct.SelectedIndex = EncDec_Data.btScl_aspct_adjust < CMB_Scl_aspct.Items.Count ? EncDec_Data.btScl_aspct_adjust : -1;
-				CMB_Auto_input_size.SelectedIndex = EncDec_Data.btAuto_input_size_adjust < CMB_Auto_input_size.Items.Count ? EncDec_Data.btAuto_input_size_adjust : -1;
-				CMB_S_NO.SelectedIndex = EncDec_Data.btS_NO_adjust < CMB_S_NO.Items.Count ? EncDec_Data.btS_NO_adjust : -1;
+				SelectIndex(CMB_Out_size, EncDec_Data.btOut_size_adjust);
+				SelectIndex(CMB_Out_format, EncDec_Data.btOut_format_adjust);
+				SelectIndex(CMB_Slt_Input, EncDec_Data.btSlt_Input_adjust);
+				SelectIndex(CMB_Scl_out, EncDec_Data.btScl_out_adjust);
+				SelectIndex(CMB_Scl_size, EncDec_Data.btScl_size_adjust);
+				SelectIndex(CMB_Scling, EncDec_Data.btScling_adjust);
+				SelectIndex(CMB_Scl_aspct, EncDec_Data.btScl_aspct_adjust);
+				SelectIndex(CMB_Auto_input_size, EncDec_Data.btAuto_input_size_adjust);
+				SelectIndex(CMB_S_NO, EncDec_Data.btS_NO_adjust);
 			}
 			catch (Exception)
 			{
