@@ -61,7 +61,7 @@ namespace ITF_7200Tool
         private MaintenanceData MT_Data;
         private SetData Set_Data;
         private Button NowBtn;
-        private byte CMB_Erace = 0;
+        private byte btNoDataErase = 0;
         private String sVersion;
         private String sFPGAVer;
         private String sSDI_H;
@@ -75,13 +75,13 @@ namespace ITF_7200Tool
         {
             try
             {
-                // CMB_Erace works as a one-shot flag. It is cleared first, so the "No Data"
+                // btNoDataErase works as a one-shot flag. It is cleared first, so the "No Data"
                 // placeholders are stripped only on the first SetState after it is set to 1.
                 // Removing an item that is not in a list does nothing, so a combo box without a
                 // placeholder is unaffected.
-                if (CMB_Erace == 1)
+                if (btNoDataErase == 1)
                 {
-                    CMB_Erace = 0;
+                    btNoDataErase = 0;
                     //"No Data"削除
                     CMB_resolution.Items.Remove("No Data");
                     CMB_scaler.Items.Remove("No Data");

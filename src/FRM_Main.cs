@@ -537,7 +537,7 @@ namespace ITF_7200Tool
 							//「通信データ」変数にセット
 							SetRcvData_Set(sRcvData);
 							//消去スイッチを分離
-							CMB_Erace = 1;
+							btNoDataErase = 1;
 							// Joins the four digits from most to least significant. For example,
 							// H4..H1 = 1,9,2,0 gives "1920".
 							sSDI_H = System.Convert.ToString(Set_Data.btSDI_H4)+System.Convert.ToString(Set_Data.btSDI_H3)+System.Convert.ToString(Set_Data.btSDI_H2)+System.Convert.ToString(Set_Data.btSDI_H1);
@@ -635,11 +635,11 @@ namespace ITF_7200Tool
 				{
 					sMessage="設定受信に失敗しました\n\r本体のプログラムバージョンを確認してください";
 				}
-				else if(NowBtn==BTN_tracking_Up || NowBtn==BTN_tracking_Down || NowBtn==button1)
+				else if(NowBtn==BTN_tracking_Up || NowBtn==BTN_tracking_Down || NowBtn==BTN_tracking_Reset)
 				{
 					sMessage="トラッキング調整送信に失敗しました";
 				}
-				else if(NowBtn==BTN_screen_position_L || NowBtn==BTN_screen_position_R || NowBtn==button2)
+				else if(NowBtn==BTN_screen_position_L || NowBtn==BTN_screen_position_R || NowBtn==BTN_screen_position_Reset)
 				{
 					sMessage="画面位置シフト調整送信に失敗しました";
 				}
@@ -860,19 +860,19 @@ namespace ITF_7200Tool
 						SendCommand(CreateCommand(NowSendCmd));
 					}
 					//トラッキング調整送信
-					else if(NowBtn == BTN_tracking_Up || NowBtn == BTN_tracking_Down || NowBtn == button1)
+					else if(NowBtn == BTN_tracking_Up || NowBtn == BTN_tracking_Down || NowBtn == BTN_tracking_Reset)
 					{
 						if(NowBtn == BTN_tracking_Up)		NowSendCmd = "TRASEND1\r";
 						else if(NowBtn == BTN_tracking_Down)	NowSendCmd = "TRASEND2\r";
-						else if(NowBtn == button1)			NowSendCmd = "TRASEND0\r";
+						else if(NowBtn == BTN_tracking_Reset)			NowSendCmd = "TRASEND0\r";
 						SendCommand(CreateCommand(NowSendCmd));
 					}
 					//画面位置調整送信
-					else if(NowBtn == BTN_screen_position_L || NowBtn == BTN_screen_position_R || NowBtn == button2)
+					else if(NowBtn == BTN_screen_position_L || NowBtn == BTN_screen_position_R || NowBtn == BTN_screen_position_Reset)
 					{
 						if(NowBtn == BTN_screen_position_L)		NowSendCmd = "SCRSEND1\r";
 						else if(NowBtn == BTN_screen_position_R)	NowSendCmd = "SCRSEND2\r";
-						else if(NowBtn == button2)			NowSendCmd = "SCRSEND0\r";
+						else if(NowBtn == BTN_screen_position_Reset)			NowSendCmd = "SCRSEND0\r";
 						SendCommand(CreateCommand(NowSendCmd));
 					}
 					else if(NowBtn == BTN_All_Send)

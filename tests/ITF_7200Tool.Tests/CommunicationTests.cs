@@ -146,10 +146,10 @@ public class CommunicationTests
 
 			tool.Send("BTN_tracking_Up", unit, "TRASEND1");
 			tool.Send("BTN_tracking_Down", unit, "TRASEND2");
-			tool.Send("button1", unit, "TRASEND0");
+			tool.Send("BTN_tracking_Reset", unit, "TRASEND0");
 			tool.Send("BTN_screen_position_L", unit, "SCRSEND1");
 			tool.Send("BTN_screen_position_R", unit, "SCRSEND2");
-			tool.Send("button2", unit, "SCRSEND0");
+			tool.Send("BTN_screen_position_Reset", unit, "SCRSEND0");
 			Assert.Equal("調整値全送信に成功しました", tool.Exchange("BTN_All_Send"));
 			unit.Saw("<< ALTRSFT");
 		}
