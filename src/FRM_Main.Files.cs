@@ -260,8 +260,7 @@ namespace ITF_7200Tool
 						PJDataSet();					
 						// PJNum is zero-based and the message numbers outputs from 1. PJNum 0
 						// shows "OUT1".
-						string Count = (PJNum+1).ToString();
-						MessageBox.Show("OUT"+Count+"の設定ファイル読込みに成功しました。","ITF-7200コミュニケーションツール",MessageBoxButtons.OK,MessageBoxIcon.Information);
+						MessageBox.Show("OUT"+(PJNum+1).ToString()+"の設定ファイル読込みに成功しました。","ITF-7200コミュニケーションツール",MessageBoxButtons.OK,MessageBoxIcon.Information);
 					}
 				}
 				catch(System.Exception)

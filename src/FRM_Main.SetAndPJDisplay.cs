@@ -290,23 +290,21 @@ namespace ITF_7200Tool
 			try
 			{
 				//プロジェクターNo
-				CMB_PjNum.SelectedIndex = (int) PJNum;
+				CMB_PjNum.SelectedIndex = PJNum;
 
 				//物理データ
 				TXT_ModelCode.Text = PJ_Data[PJNum].btCd.ToString ();
 				TXT_ModelName.Text = PJ_Data[PJNum].sModel_maker;
-				CMB_OutBaudRate.SelectedIndex = (int) PJ_Data[PJNum].btBaudrate;
-				CMB_OutStopbit.SelectedIndex = (int) PJ_Data[PJNum].btStopbit;
-				CMB_OutParity.SelectedIndex = (int) PJ_Data[PJNum].btParity;
+				CMB_OutBaudRate.SelectedIndex = PJ_Data[PJNum].btBaudrate;
+				CMB_OutStopbit.SelectedIndex = PJ_Data[PJNum].btStopbit;
+				CMB_OutParity.SelectedIndex = PJ_Data[PJNum].btParity;
 				TXT_MakerCode.Text = PJ_Data[PJNum].btMkcd.ToString ();
 				TXT_DelayTime1.Text = PJ_Data[PJNum].nOn_dly.ToString ();
 				TXT_DelayTime2.Text = PJ_Data[PJNum].nRdy_dly.ToString ();
 				TXT_DelayTime3.Text = PJ_Data[PJNum].nOff_dly.ToString ();
 				TXT_CoolingTime.Text = PJ_Data[PJNum].nCooling.ToString ();
 				TXT_InputChangTime.Text = PJ_Data[PJNum].nInterval.ToString ();
-				CMB_OutErrorCheck.SelectedIndex = (int) PJ_Data[PJNum].btErr_chk;
-				// This field is assigned without a cast, unlike its neighbours, so it is used
-				// directly as an int index.
+				CMB_OutErrorCheck.SelectedIndex = PJ_Data[PJNum].btErr_chk;
 				CMB_SendBeginEnd.SelectedIndex = PJ_Data[PJNum].btCmd_enq_f;
 				// The send begin/end lengths and all command strings go to the FM_Cmd form, not
 				// this one. That form must exist before this method runs.
@@ -327,10 +325,10 @@ namespace ITF_7200Tool
 				TXT_ChangeRetry.Text = PJ_Data[PJNum].btChg_retry.ToString ();
 				TXT_DelayTime4.Text = PJ_Data[PJNum].nEnq_eot_dly.ToString ();
 				TXT_RetryTime.Text = PJ_Data[PJNum].nRetry_delay.ToString ();
-				CMB_OutMute.SelectedIndex = (int) PJ_Data[PJNum].btMute_cmd_ei;
+				CMB_OutMute.SelectedIndex = PJ_Data[PJNum].btMute_cmd_ei;
 				FM_Cmd.TXT_MuteOnLen.Text = PJ_Data[PJNum].btMute_on_len.ToString ();
 				FM_Cmd.TXT_MuteOffLen.Text = PJ_Data[PJNum].btMute_off_len.ToString ();
-				CMB_OutMuteOff.SelectedIndex = (int) PJ_Data[PJNum].btMute_off_ei;
+				CMB_OutMuteOff.SelectedIndex = PJ_Data[PJNum].btMute_off_ei;
 				TXT_DelayTime5.Text = PJ_Data[PJNum].nMute_dly.ToString ();
 				// The text boxes are shifted by one: name box 1 shows sChg_kind2, up to box 6
 				// showing sChg_kind7. sChg_kind1 is not shown on this page, but PJCmdListToCMB
@@ -353,7 +351,7 @@ namespace ITF_7200Tool
 				FM_Cmd.TXT_ChangeBinary6.Text = PJ_Data[PJNum].sCmd_chg6;
 				FM_Cmd.TXT_MuteOnBinary.Text = PJ_Data[PJNum].sCmd_mute_on;
 				FM_Cmd.TXT_MuteOffBinary.Text = PJ_Data[PJNum].sCmd_mute_off;
-				CMB_OutDatabit.SelectedIndex = (int) PJ_Data[PJNum].btData_bit;
+				CMB_OutDatabit.SelectedIndex = PJ_Data[PJNum].btData_bit;
 				TXT_MuteRetry.Text = PJ_Data[PJNum].btMute_retry.ToString ();
 				// The on-check and off-check settings are written to FM_PJOn.
 				FM_PJOn.CMB_OnCheck.SelectedIndex = PJ_Data[PJNum].btOnCheck;
@@ -364,21 +362,21 @@ namespace ITF_7200Tool
 				FM_PJOn.TXT_OnRetryNum.Text = PJ_Data[PJNum].btOnRetryNum.ToString ();
 				FM_PJOn.TXT_OnChkCmdBi.Text = PJ_Data[PJNum].sOnChkCmd;
 				FM_PJOn.TXT_OnChkCmdLen.Text = PJ_Data[PJNum].btOnChkCmdLen.ToString ();
-				FM_PJOn.CMB_OnAC1_Exec.SelectedIndex = (int) PJ_Data[PJNum].btOnAC1_Exec;
+				FM_PJOn.CMB_OnAC1_Exec.SelectedIndex = PJ_Data[PJNum].btOnAC1_Exec;
 				FM_PJOn.TXT_OnAC1_Ofset.Text = PJ_Data[PJNum].btOnAC1_Ofset.ToString ();
 				// "X2" shows at least two upper-case hex digits, so 10 is shown as "0A" and 255 as
 				// "FF".
 				FM_PJOn.TXT_OnAC1_And.Text = PJ_Data[PJNum].btOnAC1_And.ToString ("X2");
 				FM_PJOn.TXT_OnAC1_Data.Text = PJ_Data[PJNum].btOnAC1_Data.ToString ("X2");
-				FM_PJOn.CMB_OnAC2_Exec.SelectedIndex = (int) PJ_Data[PJNum].btOnAC2_Exec;
+				FM_PJOn.CMB_OnAC2_Exec.SelectedIndex = PJ_Data[PJNum].btOnAC2_Exec;
 				FM_PJOn.TXT_OnAC2_Ofset.Text = PJ_Data[PJNum].btOnAC2_Ofset.ToString ();
 				FM_PJOn.TXT_OnAC2_And.Text = PJ_Data[PJNum].btOnAC2_And.ToString ("X2");
 				FM_PJOn.TXT_OnAC2_Data.Text = PJ_Data[PJNum].btOnAC2_Data.ToString ("X2");
-				FM_PJOn.CMB_OnAC3_Exec.SelectedIndex = (int) PJ_Data[PJNum].btOnAC3_Exec;
+				FM_PJOn.CMB_OnAC3_Exec.SelectedIndex = PJ_Data[PJNum].btOnAC3_Exec;
 				FM_PJOn.TXT_OnAC3_Ofset.Text = PJ_Data[PJNum].btOnAC3_Ofset.ToString ();
 				FM_PJOn.TXT_OnAC3_And.Text = PJ_Data[PJNum].btOnAC3_And.ToString ("X2");
 				FM_PJOn.TXT_OnAC3_Data.Text = PJ_Data[PJNum].btOnAC3_Data.ToString ("X2");
-				FM_PJOn.CMB_OnAC4_Exec.SelectedIndex = (int) PJ_Data[PJNum].btOnAC4_Exec;
+				FM_PJOn.CMB_OnAC4_Exec.SelectedIndex = PJ_Data[PJNum].btOnAC4_Exec;
 				FM_PJOn.TXT_OnAC4_Ofset.Text = PJ_Data[PJNum].btOnAC4_Ofset.ToString ();
 				FM_PJOn.TXT_OnAC4_And.Text = PJ_Data[PJNum].btOnAC4_And.ToString ("X2");
 				FM_PJOn.TXT_OnAC4_Data.Text = PJ_Data[PJNum].btOnAC4_Data.ToString ("X2");
@@ -393,19 +391,19 @@ namespace ITF_7200Tool
 				FM_PJOn.TXT_OffRetryNum.Text = PJ_Data[PJNum].btOffRetryNum.ToString ();
 				FM_PJOn.TXT_OffChkCmdBi.Text = PJ_Data[PJNum].sOffChkCmd;
 				FM_PJOn.TXT_OffChkCmdLen.Text = PJ_Data[PJNum].btOffChkCmdLen.ToString ();
-				FM_PJOn.CMB_OffAC1_Exec.SelectedIndex = (int) PJ_Data[PJNum].btOffAC1_Exec;
+				FM_PJOn.CMB_OffAC1_Exec.SelectedIndex = PJ_Data[PJNum].btOffAC1_Exec;
 				FM_PJOn.TXT_OffAC1_Ofset.Text = PJ_Data[PJNum].btOffAC1_Ofset.ToString ();
 				FM_PJOn.TXT_OffAC1_And.Text = PJ_Data[PJNum].btOffAC1_And.ToString ("X2");
 				FM_PJOn.TXT_OffAC1_Data.Text = PJ_Data[PJNum].btOffAC1_Data.ToString ("X2");
-				FM_PJOn.CMB_OffAC2_Exec.SelectedIndex = (int) PJ_Data[PJNum].btOffAC2_Exec;
+				FM_PJOn.CMB_OffAC2_Exec.SelectedIndex = PJ_Data[PJNum].btOffAC2_Exec;
 				FM_PJOn.TXT_OffAC2_Ofset.Text = PJ_Data[PJNum].btOffAC2_Ofset.ToString ();
 				FM_PJOn.TXT_OffAC2_And.Text = PJ_Data[PJNum].btOffAC2_And.ToString ("X2");
 				FM_PJOn.TXT_OffAC2_Data.Text = PJ_Data[PJNum].btOffAC2_Data.ToString ("X2");
-				FM_PJOn.CMB_OffAC3_Exec.SelectedIndex = (int) PJ_Data[PJNum].btOffAC3_Exec;
+				FM_PJOn.CMB_OffAC3_Exec.SelectedIndex = PJ_Data[PJNum].btOffAC3_Exec;
 				FM_PJOn.TXT_OffAC3_Ofset.Text = PJ_Data[PJNum].btOffAC3_Ofset.ToString ();
 				FM_PJOn.TXT_OffAC3_And.Text = PJ_Data[PJNum].btOffAC3_And.ToString ("X2");
 				FM_PJOn.TXT_OffAC3_Data.Text = PJ_Data[PJNum].btOffAC3_Data.ToString ("X2");
-				FM_PJOn.CMB_OffAC4_Exec.SelectedIndex = (int) PJ_Data[PJNum].btOffAC4_Exec;
+				FM_PJOn.CMB_OffAC4_Exec.SelectedIndex = PJ_Data[PJNum].btOffAC4_Exec;
 				FM_PJOn.TXT_OffAC4_Ofset.Text = PJ_Data[PJNum].btOffAC4_Ofset.ToString ();
 				FM_PJOn.TXT_OffAC4_And.Text = PJ_Data[PJNum].btOffAC4_And.ToString ("X2");
 				FM_PJOn.TXT_OffAC4_Data.Text = PJ_Data[PJNum].btOffAC4_Data.ToString ("X2");
@@ -453,7 +451,7 @@ namespace ITF_7200Tool
 					TmpComboBox.Items.Clear ();
 					for (int i = 0; i < PJCmdList.Count; i++)
 					{ //名称リストの数だけ
-						TmpComboBox.Items.Add ((string) PJCmdList[i]);
+						TmpComboBox.Items.Add (PJCmdList[i]);
 					}
 				}
 			}
@@ -465,7 +463,7 @@ namespace ITF_7200Tool
 					TmpComboBox.Items.Clear ();
 					for (int i = 0; i < PJCmdList.Count; i++)
 					{ //名称リストの数だけ
-						TmpComboBox.Items.Add ((string) PJCmdList[i]);
+						TmpComboBox.Items.Add (PJCmdList[i]);
 					}
 				}
 			}
@@ -477,7 +475,7 @@ namespace ITF_7200Tool
 					TmpComboBox.Items.Clear ();
 					for (int i = 0; i < PJCmdList.Count; i++)
 					{ //名称リストの数だけ
-						TmpComboBox.Items.Add ((string) PJCmdList[i]);
+						TmpComboBox.Items.Add (PJCmdList[i]);
 					}
 				}
 			}

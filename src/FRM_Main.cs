@@ -55,12 +55,10 @@ namespace ITF_7200Tool
 					// stays open.
 					if (btCmd[0]==0x41 && btCmd[1]==0x43 && btCmd[2]==0x4B)
 					{
-						string sCmd;
-						sCmd = CreateCommand_USMTData();
 						// The state is changed before sending, so the reply to the data block is
 						// routed to the _SEND branch and not back here.
 						NowSendCmd = "USRMNTSET_SEND";
-						SendCommand(CreateCommand(sCmd));
+						SendCommand(CreateCommand(CreateCommand_USMTData()));
 					}
 					else if(btCmd[0]==0x4E && btCmd[1]==0x41 && btCmd[2]==0x4B)
 					{
@@ -91,10 +89,8 @@ namespace ITF_7200Tool
 				{
 					if (btCmd[0]==0x41 && btCmd[1]==0x43 && btCmd[2]==0x4B)
 					{
-						string sCmd;
-						sCmd = CreateCommand_USData();
 						NowSendCmd = "USRSET_SEND";
-						SendCommand(CreateCommand(sCmd));
+						SendCommand(CreateCommand(CreateCommand_USData()));
 					}
 					else if(btCmd[0]==0x4E && btCmd[1]==0x41 && btCmd[2]==0x4B)
 					{
@@ -123,10 +119,8 @@ namespace ITF_7200Tool
 				{
 					if (btCmd[0]==0x41 && btCmd[1]==0x43 && btCmd[2]==0x4B)
 					{
-						string sCmd;
-						sCmd = CreateCommand_EncDecTData();
 						NowSendCmd = "FPGASET_SEND";
-						SendCommand(CreateCommand(sCmd));
+						SendCommand(CreateCommand(CreateCommand_EncDecTData()));
 					}
 					else if(btCmd[0]==0x4E && btCmd[1]==0x41 && btCmd[2]==0x4B)
 					{
@@ -349,10 +343,8 @@ namespace ITF_7200Tool
 				{
 					if (btCmd[0]==0x41 && btCmd[1]==0x43 && btCmd[2]==0x4B)
 					{
-						string sCmd;
-						sCmd = CreateCommand_PJData();
 						NowSendCmd = "MKRST_SEND";
-						SendCommand(CreateCommand(sCmd));
+						SendCommand(CreateCommand(CreateCommand_PJData()));
 					}
 					else if(btCmd[0]==0x4E && btCmd[1]==0x41 && btCmd[2]==0x4B)
 					{
@@ -419,13 +411,11 @@ namespace ITF_7200Tool
 							}
 							else if(NowBtn==BTN_Set_Send)
 							{
-								string sCmd;
-								sCmd = CreateCommand_SetData();
 								// This state has no trailing CR. The settings payload is appended
 								// only in the sent string, and the SETSEND branch compares against
 								// this exact value.
 								NowSendCmd="SETSEND";
-								SendCommand(CreateCommand(NowSendCmd+sCmd));
+								SendCommand(CreateCommand(NowSendCmd+CreateCommand_SetData()));
 							}
 						}
 						else
@@ -441,8 +431,7 @@ namespace ITF_7200Tool
 					if(btCmd[0]!=0x3F)
 					{
 						// The reply is kept whole as the version text, decoded as Shift-JIS.
-						string str=System.Text.Encoding.GetEncoding("shift_jis").GetString(btCmd,0,btCmd.Length);
-						sVersion = str;
+						sVersion = System.Text.Encoding.GetEncoding("shift_jis").GetString(btCmd,0,btCmd.Length);
 						if(NowBtn==BTN_Set_Rcv)
 						{
 							NowSendCmd="VER\r";
@@ -464,8 +453,7 @@ namespace ITF_7200Tool
 				{
 					if(btCmd[0]!=0x56 && btCmd[1]!=0x45 && btCmd[2]!=0x52)
 					{
-						string str=System.Text.Encoding.GetEncoding("shift_jis").GetString(btCmd,5,btCmd.Length-5);
-						sFPGAVer = str;
+						sFPGAVer = System.Text.Encoding.GetEncoding("shift_jis").GetString(btCmd,5,btCmd.Length-5);
 						if(NowBtn==BTN_Set_Rcv)
 						{
 							NowSendCmd="SETRECEIVE\r";
@@ -877,12 +865,10 @@ namespace ITF_7200Tool
 					}
 					else if(NowBtn == BTN_All_Send)
 					{
-						string sCmd;
-						sCmd = CreateCommand_SetData();
 						// No CR is added here. The state name must match the ALTRSFT branch
 						// exactly, while the payload travels only in the sent string.
 						NowSendCmd = "ALTRSFT";
-						SendCommand(CreateCommand(NowSendCmd+sCmd));
+						SendCommand(CreateCommand(NowSendCmd+CreateCommand_SetData()));
 					}
 				
 				}
