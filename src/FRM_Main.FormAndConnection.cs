@@ -46,15 +46,15 @@ namespace ITF_7200Tool
 
 			//切替コマンドのコンボボックス（入力ごとに1つ）
 			string[] sInput = { "HDMI-1", "HDMI-2", "VGA-1", "VGA-2", "VIDEO-1", "VIDEO-2" };
-			CMB_PjCmd_Ary_Out1 = new ComboBox[6];
-			CMB_PjCmd_Ary_Out2 = new ComboBox[6];
-			CMB_PjCmd_Ary_Out3 = new ComboBox[6];
-			for (int i = 0; i < 6; i++)
+			CMB_PjCmd_Ary_Out1 = new ComboBox[sInput.Length];
+			CMB_PjCmd_Ary_Out2 = new ComboBox[sInput.Length];
+			CMB_PjCmd_Ary_Out3 = new ComboBox[sInput.Length];
+			for (int i = 0; i < sInput.Length; i++)
 			{
 				int n = i;
-				CMB_PjCmd_Ary_Out1[i] = Cmb(PAG_Usr, "OUT1 " + sInput[i] + " 切替", new string[0]);
-				CMB_PjCmd_Ary_Out2[i] = Cmb(PAG_Mente, "OUT2 " + sInput[i] + " 切替", new string[0]);
-				CMB_PjCmd_Ary_Out3[i] = Cmb(PAG_Mente, "OUT3 " + sInput[i] + " 切替", new string[0]);
+				CMB_PjCmd_Ary_Out1[i] = Cmb(PAG_Usr, "OUT1 " + sInput[i] + " 切替");
+				CMB_PjCmd_Ary_Out2[i] = Cmb(PAG_Mente, "OUT2 " + sInput[i] + " 切替");
+				CMB_PjCmd_Ary_Out3[i] = Cmb(PAG_Mente, "OUT3 " + sInput[i] + " 切替");
 				Bind(CMB_PjCmd_Ary_Out1[i], v => US_Data.btPj_cmd[n] = v);
 				Bind(CMB_PjCmd_Ary_Out2[i], v => MT_Data.btPj_cmd[0, n] = v);
 				Bind(CMB_PjCmd_Ary_Out3[i], v => MT_Data.btPj_cmd[1, n] = v);
